@@ -1125,7 +1125,10 @@ namespace CsLib
             {
                 xt = text; // unmodified text
             }
-            result = (ResultOfParseForLinearMeasure)ParseForDecimal(xt, bAllowNegative);
+            ResultOfParseForNumber number = ParseForDecimal(xt, bAllowNegative);
+            result = new ResultOfParseForLinearMeasure() { Status = number.Status, Reason = number.Reason,
+                NullableDecimalValue = number.NullableDecimalValue, IsNegative = number.IsNegative,
+                HasFractionalPart = number.HasFractionalPart, IsOrdinal = number.IsOrdinal, IsTooHigh = number.IsTooHigh };
             result.Units = sUnits;
             if ( !result.IsBad && conversionFactor != 0m )
             {
