@@ -1166,7 +1166,7 @@ namespace CsLib
                 result.Status = ParseStatus.Invalid;
                 if ( text.IndexOf('@') == -1 )
                 {
-                    result.Reason = "It should contain one asterisk (\"@\")";
+                    result.Reason = "It should contain one at sign (\"@\")";
                 }
                 else if ( text.IndexOf('.') == -1 )
                 {
@@ -1295,7 +1295,7 @@ namespace CsLib
                         {
                             DateTime dtNow = DateTime.Now;
                             result.ValueAsDateTime = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day,
-                                nHour, nMinute, 0); // zero second
+                                nHour % 12, nMinute, 0); // zero second
                             result.Status = ParseStatus.Ok;
                             return result;
                         }
