@@ -575,7 +575,7 @@ namespace CsLib
                     }
                 }
                 char c1 = text[0];
-                if ( !char.IsDigit(c1) )
+                if ( !char.IsDigit(c1) && c1 != '-' && c1 != '+' )
                 {
                     result.Status = ParseStatus.Invalid;
                     result.Reason = "the first character, " + StringLib.CharacterDecription(c1) +
@@ -979,7 +979,7 @@ namespace CsLib
                             DirectoryInfo dir = new DirectoryInfo(text);
                             DirectoryInfo dirParent = dir.Parent;
                             DirectoryInfo dirRoot = dir.Root;
-                            if ( dirParent.Name != dirRoot.Name && dirParent.Exists )
+                            if ( dirParent != null && dirParent.Name != dirRoot.Name && dirParent.Exists )
                             {
                                 result.Reason = "That folder does not exist on the current drive, but " + dirParent.FullName + " does.";
                                 bFound = true;
@@ -1293,6 +1293,12 @@ namespace CsLib
                             len == 8 && x[5] == ' ' && x[6] == 'A' && x[7] == 'M' ||
                             len == 9 && x[5] == ' ' && x[6] == ' ' && x[7] == 'A' && x[8] == 'M' )
                         {
+                            if ( nHour > 12 )
+                            {
+                                result.Status = ParseStatus.Invalid;
+                                result.Reason = "The value " + t + " is not a recognized time value. The AM suffix indicates a 12-hour format thus the hour value should be 0 to 12.";
+                                return result;
+                            }
                             DateTime dtNow = DateTime.Now;
                             result.ValueAsDateTime = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day,
                                 nHour % 12, nMinute, 0); // zero second
@@ -1303,6 +1309,12 @@ namespace CsLib
                             len == 8 && x[5] == ' ' && x[6] == 'P' && x[7] == 'M' ||
                             len == 9 && x[5] == ' ' && x[6] == ' ' && x[7] == 'P' && x[8] == 'M' )
                         {
+                            if ( nHour > 12 )
+                            {
+                                result.Status = ParseStatus.Invalid;
+                                result.Reason = "The value " + t + " is not a recognized time value. The PM suffix indicates a 12-hour format thus the hour value should be 0 to 12.";
+                                return result;
+                            }
                             DateTime dtNow = DateTime.Now;
                             result.ValueAsDateTime = new DateTime(dtNow.Year, dtNow.Month, dtNow.Day,
                                 nHour % 12 + 12, nMinute, 0); // zero second
@@ -1319,6 +1331,8 @@ namespace CsLib
                         return result;
                     }
                 }
+                result.Status = ParseStatus.Invalid;
+                result.Reason = t + " is not a recognized time value.";
             }
             else if ( StringLib.IsAllDigits(t) )
             {

@@ -35,6 +35,7 @@ namespace CsLib.Tests
 
             Assert.Equal("{Ok[-2.5],IsNegative,HasFractionalPart}", ParseLib.ParseForDecimal("-2.5", true).ToString());
             Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForDecimal("-2.5", false).Status);
+            Assert.Equal(-1234.5m, ParseLib.ParseForDecimal("-1,234.5", true).DecimalValue);
 
             var letter = ParseLib.ParseForDecimal("12a", false);
             Assert.Equal(ParseStatus.Invalid, letter.Status);
@@ -201,6 +202,9 @@ namespace CsLib.Tests
             Assert.Equal(0, ParseLib.ParseForTime("12:30 AM").Hours);
             Assert.Equal(12, ParseLib.ParseForTime("12:30 PM").Hours);
             Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForTime("25").Status);
+            Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForTime("13:15 AM").Status);
+            Assert.Equal(ParseStatus.Invalid, ParseLib.ParseForTime("13:15 PM").Status);
+            Assert.Equal("12:30:45 is not a recognized time value.", ParseLib.ParseForTime("12:30:45").Reason);
         }
 
         [Fact]
