@@ -45,7 +45,7 @@ namespace CsLib
             }
         }
 
-        public virtual string ToString()
+        public override string ToString()
         {
             StringBuilder sb = new StringBuilder();
             // Wraps the inner text in braces, e.g. "{Ok}" or "{Invalid: too long}"; subclasses
