@@ -43,7 +43,7 @@ namespace CsLib
                 if (null == _sProductName)
                 {
                     _sProductName =
-                        ((AssemblyProductAttribute)Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(),
+                        ((AssemblyProductAttribute)Attribute.GetCustomAttribute(GetType().Assembly,
                             typeof(AssemblyProductAttribute))).Product;
                 }
                 return _sProductName;
