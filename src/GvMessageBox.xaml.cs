@@ -67,7 +67,7 @@ namespace CsLib
 		/// <summary>
 		/// Enumeration of the OS Beep Type as used in PInvoke("user32", MessageBeep)
 		/// </summary>
-		const uint _iBEEP_WARNING = 30;
+		const uint _iBEEP_WARNING = 0x30;
 
 		private const int WM_DWMCOMPOSITIONCHANGED = 798;
 
@@ -878,6 +878,10 @@ namespace CsLib
 					result = GvMessageBoxResult.Ok;
 					break;
 
+				case System.Windows.MessageBoxResult.None:
+					result = GvMessageBoxResult.None;
+					break;
+
 				default:
 					result = GvMessageBoxResult.Close;
 					break;
@@ -1386,7 +1390,7 @@ namespace CsLib
 
 					case GvMessageBoxType.SecurityIssue:
 					case GvMessageBoxType.Error:
-						uiTimeoutValue = _iBEEP_WARNING;
+						uiTimeoutValue = 30;
 						break;
 
 					case GvMessageBoxType.Question:
