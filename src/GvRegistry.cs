@@ -847,7 +847,7 @@ namespace CsLib
             {
                 if (value != _panelIPAddress)
                 {
-                    _panelIPAddress = value;
+                    _panelIPAddress = _pcuIPAddress = value;
                     The.SetValue("PCUIp", value);
                 }
             }
@@ -923,7 +923,7 @@ namespace CsLib
             {
                 if (value != _pcuIPAddress)
                 {
-                    _pcuIPAddress = value;
+                    _pcuIPAddress = _panelIPAddress = value;
                     The.SetValue("PCUIp", value);
                 }
             }

@@ -259,15 +259,18 @@ namespace CsLib
         {
             // Round robin over the five phrases: calls return them in order, and the sixth call
             // returns the first one again.
-            string sExpression = _someExpressionsOfDismay[_indexIntoExpressionsOfDismay];
-
-            ++_indexIntoExpressionsOfDismay;
-            if ( _indexIntoExpressionsOfDismay >= _someExpressionsOfDismay.Length )
+            lock ( _someExpressionsOfDismay )
             {
-                _indexIntoExpressionsOfDismay = 0;
-            }
+                string sExpression = _someExpressionsOfDismay[_indexIntoExpressionsOfDismay];
 
-            return sExpression;
+                ++_indexIntoExpressionsOfDismay;
+                if ( _indexIntoExpressionsOfDismay >= _someExpressionsOfDismay.Length )
+                {
+                    _indexIntoExpressionsOfDismay = 0;
+                }
+
+                return sExpression;
+            }
         }
     }
 
