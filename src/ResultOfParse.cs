@@ -124,11 +124,11 @@ namespace CsLib
                     // Returns the user to the field that held the bad text; selecting all of a
                     // TextBox lets the next keystroke replace it.
                     this.ControlItCameFrom.Focus();
-                    TextBox logTextBox = this.ControlItCameFrom as TextBox;
+                    TextBox textBox = this.ControlItCameFrom as TextBox;
 
-                    if ( logTextBox != null )
+                    if ( textBox != null )
                     {
-                        logTextBox.SelectAll();
+                        textBox.SelectAll();
                     }
                 }
             }
@@ -146,11 +146,11 @@ namespace CsLib
                 if ( this.ControlItCameFrom != null )
                 {
                     this.ControlItCameFrom.Focus();
-                    TextBox logTextBox = this.ControlItCameFrom as TextBox;
+                    TextBox textBox = this.ControlItCameFrom as TextBox;
                     
-                    if ( logTextBox != null )
+                    if ( textBox != null )
                     {
-                        logTextBox.SelectAll();
+                        textBox.SelectAll();
                     }
                 }
             }
@@ -169,10 +169,10 @@ namespace CsLib
                 {
                     this.ControlItCameFrom.Focus();
 
-                    TextBox logTextBox = this.ControlItCameFrom as TextBox;
-                    if ( logTextBox != null )
+                    TextBox textBox = this.ControlItCameFrom as TextBox;
+                    if ( textBox != null )
                     {
-                        logTextBox.SelectAll();
+                        textBox.SelectAll();
                     }
                 }
             }
@@ -221,8 +221,7 @@ namespace CsLib
                 }
                 if ( _ndInt64Value.HasValue )
                 {
-                    decimal new_value = (decimal)_ndInt64Value.Value;
-                    return new_value ;
+                    return _ndInt64Value.Value;
                 }
 
                 return 0;
@@ -247,8 +246,7 @@ namespace CsLib
                 }
                 if ( _ndInt64Value.HasValue )
                 {
-                    double new_value = _ndInt64Value.Value;
-                    return new_value;
+                    return _ndInt64Value.Value;
                 }
 
                 return 0;
@@ -292,7 +290,7 @@ namespace CsLib
                 }
                 if ( _ndInt64Value != null )
                 {
-                    return (decimal)_ndInt64Value.Value;
+                    return _ndInt64Value.Value;
                 }
 
                 return _ndDecimalValue;
@@ -329,7 +327,7 @@ namespace CsLib
             set
             {
                 // Assigning null clears both stores, so NullableDecimalValue then also reads null.
-                _ndInt64Value = ( value.HasValue ? (long)value.GetValueOrDefault() : (long?) null);
+                _ndInt64Value = value;
                 _ndDecimalValue = null;
             }
         }
@@ -342,13 +340,11 @@ namespace CsLib
                 // result is 0 when neither is set.
                 if ( _ndInt64Value != null )
                 {
-                    int new_value = (int) _ndInt64Value.Value;
-                    return new_value;
+                    return (int) _ndInt64Value.Value;
                 }
                 if ( _ndDecimalValue != null )
                 {
-                    int new_value = (int) _ndDecimalValue.Value;
-                    return new_value;
+                    return (int) _ndDecimalValue.Value;
                 }
 
                 return 0;
@@ -356,7 +352,7 @@ namespace CsLib
 
             set
             {
-                _ndInt64Value = (long)value;
+                _ndInt64Value = value;
                 _ndDecimalValue = null;
             }
         }
@@ -505,11 +501,11 @@ namespace CsLib
                 if ( this.ControlItCameFrom != null )
                 {
                     this.ControlItCameFrom.Focus();
-                    TextBox logTextBox = this.ControlItCameFrom as TextBox;
+                    TextBox textBox = this.ControlItCameFrom as TextBox;
 
-                    if ( logTextBox != null )
+                    if ( textBox != null )
                     {
-                        logTextBox.SelectAll();
+                        textBox.SelectAll();
                     }
                 }
             }
