@@ -314,8 +314,7 @@ namespace CsLib
                     {
                         result.Status = ParseStatus.Invalid;
                         result.IsTooHigh = true;
-                        int len = t.Length;
-                        result.Reason = string.Format("this value has {0} hex characters; please enter no more than 8", len);
+                        result.Reason = string.Format("this value has {0} hex characters; please enter no more than 8", t.Length);
                     }
                     else
                     {
@@ -1132,8 +1131,7 @@ namespace CsLib
             result.Units = sUnits;
             if ( !result.IsBad && conversionFactor != 0m )
             {
-                decimal tmp = result.DecimalValue * conversionFactor;
-                result.ValueInMeters = (double)tmp;
+                result.ValueInMeters = (double)(result.DecimalValue * conversionFactor);
             }
             return result;
         }
@@ -1510,24 +1508,24 @@ namespace CsLib
             int nMonth = int.Parse((string)ddlMonth.SelectedValue);
             if ( !string.IsNullOrEmpty(sYear) )
             {
-                ResultOfParseForNumber result1 = ParseForInteger(sYear, false);
-                if ( result1.IsBad )
+                ResultOfParseForNumber resultYear = ParseForInteger(sYear, false);
+                if ( resultYear.IsBad )
                 {
                     result.Status = ParseStatus.Invalid;
-                    result.Reason = "Regarding what you entered for the year: "+ result1.Reason;
+                    result.Reason = "Regarding what you entered for the year: "+ resultYear.Reason;
                     result.ProblemWithYear = true;
                     txtYear.Focus();
                     return result;
                 }
-                nYear = result1.IntegerValue;
+                nYear = resultYear.IntegerValue;
             }
             if ( !string.IsNullOrEmpty(sDay) )
             {
-                ResultOfParseForNumber result2 = ParseForInteger(sDay, false);
-                if ( result2.IsBad )
+                ResultOfParseForNumber resultDay = ParseForInteger(sDay, false);
+                if ( resultDay.IsBad )
                 {
                     result.Status = ParseStatus.Invalid;
-                    result.Reason = "Regarding what you entered for the day: "+ result2.Reason;
+                    result.Reason = "Regarding what you entered for the day: "+ resultDay.Reason;
                     result.ProblemWithDay = true;
                     txtDay.Focus();
                     return result;
@@ -1537,7 +1535,7 @@ namespace CsLib
                 {
                     nMaxDaysForMonth = DateTime.DaysInMonth(nYear, nMonth);
                 }
-                if ( result2.IntegerValue > nMaxDaysForMonth )
+                if ( resultDay.IntegerValue > nMaxDaysForMonth )
                 {
                     result.Status = ParseStatus.Invalid;
                     result.Reason = "Please limit the day-of-month value to " + nMaxDaysForMonth + " at most.";
@@ -1545,7 +1543,7 @@ namespace CsLib
                     txtDay.Focus();
                     return result;
                 }
-                nDay = result2.IntegerValue;
+                nDay = resultDay.IntegerValue;
             }
             if ( nYear == 0 && nMonth == 0 && nDay == 0 )
             {
@@ -1705,20 +1703,19 @@ namespace CsLib
         }
         public static bool IsDriveLetterValid(char driveLetter)
         {
-            string v = driveLetter.ToString();
-            char dl = v.ToUpper()[0];
+            char dl = char.ToUpper(driveLetter);
             DriveInfo[] drives = DriveInfo.GetDrives();
-            bool m_bDiskValid = false;
+            bool bDiskValid = false;
             foreach ( DriveInfo d in drives )
             {
                 string s = d.Name.ToUpper();
                 if ( s[0] == dl )
                 {
-                    m_bDiskValid = true;
+                    bDiskValid = true;
                     break;
                 }
             }
-            return m_bDiskValid;
+            return bDiskValid;
         }
     }
 }
