@@ -62,15 +62,15 @@ namespace CsLib
         {
             get
             {
-                if(string.IsNullOrEmpty(_localBackKey))
-                    _localBackKey = The.GetString("BackupPath", null, @"StillStore\Local Backup Settings");
-                return _localBackKey;
+                if(string.IsNullOrEmpty(_localBackupPath))
+                    _localBackupPath = The.GetString("BackupPath", null, @"StillStore\Local Backup Settings");
+                return _localBackupPath;
             }
             set
             {
-                if (value != _localBackKey)
+                if (value != _localBackupPath)
                 {
-                    _localBackKey = value;
+                    _localBackupPath = value;
                     The.SetValue("BackupPath", value, @"StillStore\Local Backup Settings");
                 }
             }
@@ -80,15 +80,15 @@ namespace CsLib
         {
             get
             {
-                if(string.IsNullOrEmpty(_scheduledBackKey))
-                    _scheduledBackKey = The.GetString("BackupPath", null, @"StillStore\Scheduled Backup Settings");
-                return _scheduledBackKey;
+                if(string.IsNullOrEmpty(_scheduledBackupPath))
+                    _scheduledBackupPath = The.GetString("BackupPath", null, @"StillStore\Scheduled Backup Settings");
+                return _scheduledBackupPath;
             }
             set
             {
-                if (value != _scheduledBackKey)
+                if (value != _scheduledBackupPath)
                 {
-                    _scheduledBackKey = value;
+                    _scheduledBackupPath = value;
                     The.SetValue("BackupPath", value, @"StillStore\Scheduled Backup Settings");
                 }
             }
@@ -310,15 +310,15 @@ namespace CsLib
         {
             get
             {
-                if(string.IsNullOrEmpty(_fileTemplateName))
-                    _fileTemplateName = The.GetString("FileNameTemplate", "MMS-{1:dd-MMM-yy}-{0:0000}.xml", "Logging");
-                return _fileTemplateName;
+                if(string.IsNullOrEmpty(_fileNameTemplate))
+                    _fileNameTemplate = The.GetString("FileNameTemplate", "MMS-{1:dd-MMM-yy}-{0:0000}.xml", "Logging");
+                return _fileNameTemplate;
             }
             set
             {
-                if (value != _fileTemplateName)
+                if (value != _fileNameTemplate)
                 {
-                    _fileTemplateName = value;
+                    _fileNameTemplate = value;
                     The.SetValue("FileNameTemplate", value, "Logging");
                 }
             }
@@ -1063,7 +1063,7 @@ namespace CsLib
         public void Reset()
         {
             _panelIPAddress = null;
-            _localBackKey = null;
+            _localBackupPath = null;
             _diagnosticLogTimestamp = null;
             _fileAgeUnit = null;
             _installedPanelType = null;
@@ -1074,23 +1074,20 @@ namespace CsLib
             _videoStorageServerAccessPassword = null;
             _videoStorageServerAccessUsername = null;
 
-            int? nullInt = null; // so we can access the type
-            _knobComPort = nullInt;
-            _garbageTimerIntervalInMilliseconds = nullInt;
-            _renderCacheCount = nullInt;
-            _maximumMessageCount = nullInt;
+            _knobComPort = null;
+            _garbageTimerIntervalInMilliseconds = null;
+            _renderCacheCount = null;
+            _maximumMessageCount = null;
 
-            bool? nullBool = null;
-            _isAddingPidTid = nullBool;
-            _isForcingFullScreen = nullBool;
-            _isSuppressingSplashScreen = nullBool;
-            _isRenderingInSoftwareOnly = nullBool;
-            _isSpeedTestOn = nullBool;
+            _isAddingPidTid = null;
+            _isForcingFullScreen = null;
+            _isSuppressingSplashScreen = null;
+            _isRenderingInSoftwareOnly = null;
+            _isSpeedTestOn = null;
 
-            long? nullLong = null;
-            _fileSizeThreshold = nullLong;
-            _fileCountThreshold = nullLong;
-            _fileAgeThreshold = nullLong;
+            _fileSizeThreshold = null;
+            _fileCountThreshold = null;
+            _fileAgeThreshold = null;
         }
 
         // ************************* implementation *************************
@@ -1112,8 +1109,8 @@ namespace CsLib
         }
 
         private static string _applicationDesignFolder = null;
-        private static string _localBackKey;
-        private static string _scheduledBackKey;
+        private static string _localBackupPath;
+        private static string _scheduledBackupPath;
         private static bool? _enableSchedule;
         private static int? _scheduledBackupHour;
         private static int? _scheduledBackupMin;
@@ -1123,7 +1120,7 @@ namespace CsLib
         private static string _diagnosticLogTimestamp;
         private static long? _fileAgeThreshold;
         private static string _fileAgeUnit;
-        private static string _fileTemplateName;
+        private static string _fileNameTemplate;
         private static string _fileSizeUnit;
         private static string _fileLogLevelThreshold;
         private static long? _fileCountThreshold;
