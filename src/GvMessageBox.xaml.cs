@@ -30,7 +30,7 @@ namespace CsLib
 		/// </summary>
 		GvMessageBoxResult _result = GvMessageBoxResult.None;
 
-		private GvMessageBoxButtons _buttonFlagFlags;
+		private GvMessageBoxButtons _buttonFlags;
 
 		IList<Button> _buttonsActive;
 
@@ -613,11 +613,11 @@ namespace CsLib
 		/// </summary>
 		public GvMessageBoxButtons ButtonFlags
 		{
-			get { return _buttonFlagFlags; }
+			get { return _buttonFlags; }
 
 			set
 			{
-				_buttonFlagFlags = value;
+				_buttonFlags = value;
 			}
 		}
 
@@ -896,36 +896,36 @@ namespace CsLib
 		private void OnLoaded(object sender, RoutedEventArgs e)
 		{
 			_buttonsActive = new List<Button>();
-			if ((_buttonFlagFlags & GvMessageBoxButtons.Ok) == GvMessageBoxButtons.Ok)
+			if ((_buttonFlags & GvMessageBoxButtons.Ok) == GvMessageBoxButtons.Ok)
 			{ _buttonsActive.Add(btnOk); }
 			else
 				btnOk.Visibility = System.Windows.Visibility.Collapsed;
 
-			if ((_buttonFlagFlags & GvMessageBoxButtons.Yes) == GvMessageBoxButtons.Yes)
+			if ((_buttonFlags & GvMessageBoxButtons.Yes) == GvMessageBoxButtons.Yes)
 			{_buttonsActive.Add(btnYes);}
 			else
 				btnYes.Visibility = System.Windows.Visibility.Collapsed;
 
-			if ((_buttonFlagFlags & GvMessageBoxButtons.No) == GvMessageBoxButtons.No)
+			if ((_buttonFlags & GvMessageBoxButtons.No) == GvMessageBoxButtons.No)
 			{_buttonsActive.Add(btnNo);}
 			else
 				btnNo.Visibility = System.Windows.Visibility.Collapsed;
 
-			if ((_buttonFlagFlags & GvMessageBoxButtons.Cancel) == GvMessageBoxButtons.Cancel)
+			if ((_buttonFlags & GvMessageBoxButtons.Cancel) == GvMessageBoxButtons.Cancel)
 			{
 				_buttonsActive.Add(btnCancel);
 			}
 			else
 				btnCancel.Visibility = System.Windows.Visibility.Collapsed;
 
-			if ((_buttonFlagFlags & GvMessageBoxButtons.Retry) == GvMessageBoxButtons.Retry)
+			if ((_buttonFlags & GvMessageBoxButtons.Retry) == GvMessageBoxButtons.Retry)
 			{
 				_buttonsActive.Add(btnRetry);
 			}
 			else
 				btnRetry.Visibility = System.Windows.Visibility.Collapsed;
 
-			if ((_buttonFlagFlags & GvMessageBoxButtons.Close) == GvMessageBoxButtons.Close)
+			if ((_buttonFlags & GvMessageBoxButtons.Close) == GvMessageBoxButtons.Close)
 			{
 				_buttonsActive.Add(btnClose);
 			}
