@@ -237,15 +237,14 @@ namespace CsLib
                 parent = Application.Current.MainWindow;
             }
 
-            // Holds the full caption with the prefix included, e.g. "Sched:  Error".
-            string captionWithoutPrefix = this.DialogTitlebarPrefix + ":  Error";
+            string sCaption = this.DialogTitlebarPrefix + ":  Error";
 
             string toUser = "Now this is embarrassing!  The program experienced a problem.";
             // The exception must not be null, because its ToString output forms the developer
             // details.
             string toDeveloper = "Details for the developer:  " + exception.ToString();
 
-            GvMessageBox.NotifyUserOfError( toUser, toDeveloper, captionWithoutPrefix, exception, parent, 0 );
+            GvMessageBox.NotifyUserOfError( toUser, toDeveloper, sCaption, exception, parent, 0 );
         }
 
         // LOGGING
