@@ -11,10 +11,6 @@ namespace CsLib
 {
     public abstract class RegistryBase
     {
-        protected RegistryBase()
-        {
-        }
-
         public abstract string BaseKeyPath { get; }
 
         public bool IsSpecificToUser { get; set; }
